@@ -148,7 +148,7 @@ namespace HotFix_Project
         private void Start()
         {
             _StoryItem = GameManager._Instance._ExcelDataManager.GetStoryItemAll();
-            SERVER_PATH = "https://storage.example/StoreTxt/";
+            SERVER_PATH = Environment.GetEnvironmentVariable("STORY_SERVER") ?? "https://storage.example/StoreTxt/";
             if (Root._IsAndroid)
             {
                 LOCAL_RES_PATH = Application.persistentDataPath + "/";
