@@ -1,6 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Runtime.Serialization;
+using System.Runtime.Serialization.Formatters.Binary;
 using System.Threading;
 using FairyGUI;
 using HotFix_Project;
@@ -74,6 +77,22 @@ public class JobTests
         ExcelDataManager table = GameManager._Instance._ExcelDataManager;
         Assert.Equal("渡口夜话", table.GetStoryItemByID(2).name);
         Assert.Contains("can't find the id 99 in Story", Log(() => Assert.Null(table.GetStoryItemByID(99))));
+
+        //被换成别的类型的配置文件不反序列化
+        Directory.CreateDirectory(Application.persistentDataPath);
+        using (FileStream file = File.Create(Application.persistentDataPath + "/Story.bytes"))
+#pragma warning disable SYSLIB0011
+            new BinaryFormatter().Serialize(file, new List<string> { "山中客栈" });
+#pragma warning restore SYSLIB0011
+        Root._IsAndroid = true;
+        try
+        {
+            Assert.Throws<SerializationException>(() => new ExcelDataManager().LoadAll());
+        }
+        finally
+        {
+            Root._IsAndroid = false;
+        }
     }
 
     [Fact]
@@ -143,9 +162,18 @@ public class JobTests
             Assert.False(Program.Find("Copy").visible);
             Assert.False(Program.Find("Wait").visible);
             Assert.Equal("SendCoin -100|Tip 这本书不见了\n试试别的书本", Calls());
+
+            //空的文本也打开, 等待框关掉
+            Program.Click("QuitPanel");
+            File.WriteAllText(Application.dataPath + "/Resources/StoryTxt/3.txt", "");
+            Program.Click("List/2");
+            Assert.Equal(1, Page("ShowStory"));
+            Assert.Equal("", Text("Txt"));
+            Assert.False(Program.Find("Wait").visible);
         }
         finally
         {
+            File.Delete(Application.dataPath + "/Resources/StoryTxt/3.txt");
             server.Kill();
             server.WaitForExit();
         }

@@ -33,6 +33,7 @@ public class ExcelDataManager
     private object Load(string name)
     {
         IFormatter formatter = new BinaryFormatter();
+        formatter.Binder = new ExcelDataBinder();
         string path = "";
 
         if (Root._IsAndroid)
@@ -50,5 +51,20 @@ public class ExcelDataManager
         stream.Close();
 
         return data;
+    }
+
+    //配置表只反序列化这几种类型, 其他类型一律拒绝
+    private class ExcelDataBinder : SerializationBinder
+    {
+        private static readonly Type[] allowed = { typeof(ExcelData.Story), typeof(StoryItem), typeof(Dictionary<int, StoryItem>),
+            typeof(KeyValuePair<int, StoryItem>), EqualityComparer<int>.Default.GetType() };
+
+        public override Type BindToType(string assemblyName, string typeName)
+        {
+            Type type = Type.GetType(typeName + ", " + assemblyName);
+            if (Array.IndexOf(allowed, type) < 0)
+                throw new SerializationException("type not allowed in config: " + typeName);
+            return type;
+        }
     }
 }

@@ -36,8 +36,8 @@ namespace HotFix_Project
                 if (SceneManager.GetActiveScene().name == _LoadSceneName.ToString())
                 {
                     _IsCheckScene = false;
-                    _LoadSceneName = SceneNameType.None;
                     LoadSceneOver();
+                    _LoadSceneName = SceneNameType.None;
                 }
                 else
                 {

@@ -356,7 +356,7 @@ namespace HotFix_Project
             string protocolName = protocolBytes.GetString(start, ref start);
             int count = protocolBytes.GetInt(start, ref start);
             Debug.LogError("上月排行榜前十" + count);
-            if (count >0)
+            for (int i = 0; i < count; i++)
             {
                 youStory.storyId = int.Parse(protocolBytes.GetString(start, ref start));
                 youStory.storyName = protocolBytes.GetString(start, ref start);
@@ -377,7 +377,7 @@ namespace HotFix_Project
             int start = 0;
             string protocolName = protocolBytes.GetString(start, ref start);
             int count = protocolBytes.GetInt(start, ref start);
-            if (count > 0)
+            for (int i = 0; i < count; i++)
             {
                 youStory.storyId = int.Parse(protocolBytes.GetString(start, ref start));
                 youStory.storyName = protocolBytes.GetString(start, ref start);
@@ -564,7 +564,7 @@ namespace HotFix_Project
         //展示内容区域--设置转换成功后的显示数据
         IEnumerator SetStoryContentInfo(int storyId, string storyNname, string authorName, string cont)
         {
-            yield return new WaitUntil(() => (cont != null && cont != ""));
+            yield return new WaitUntil(() => cont != null);
 
             _BookName.text = storyNname;
             _ByName.text = authorName;
