@@ -55,19 +55,19 @@ namespace HotFix_Project
         //读取文本文件
         public static string ReadFileTxt(string localPath)
         {
-            string  fileJson = "";
+            string fileTxt = "";
             try
             {
                 using (StreamReader  streamReader = new StreamReader(localPath, Encoding.UTF8))
                 {
-                    fileJson = streamReader.ReadToEnd();
+                    fileTxt = streamReader.ReadToEnd();
                 }
             }
             catch (Exception)
             {
                 Debug.LogError("读取文件失败");
             }
-            return fileJson;
+            return fileTxt;
         }
         // 按钮Click音效
         public static  void ClickSound()

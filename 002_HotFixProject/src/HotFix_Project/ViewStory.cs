@@ -5,7 +5,6 @@ using UnityEngine;
 using ExcelData;
 using FairyGUI;
 using XLua;
-using HotFix_Project;
 
 namespace HotFix_Project
 {
