@@ -1,4 +1,4 @@
-// The host's part, no more: Lua functions, the game server's data, the network, the hot-fix entry and the story panel;
+// Plays the host's part: Lua functions, the game server's data, the network, the hot-fix entry and the story panel;
 // then one control's path a line from standard input, clicked, a frame, and what the panel shows.
 using System;
 using System.Collections.Generic;

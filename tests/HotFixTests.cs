@@ -11,9 +11,9 @@ using UnityEngine;
 using Xunit;
 
 //代码里有静态状态: 所有测试在一个类里依次运行
-public class JobTests
+public class HotFixTests
 {
-    public JobTests()
+    public HotFixTests()
     {
         AddLuaScript.luaEnv.DoString(@"
             calls = {}
